@@ -5,7 +5,7 @@ using System.Linq;
 
 public class Banner : MonoBehaviour
 {
-	const string jsonUrl = "https://banner-host.example/banner.json";
+	public string jsonUrl = "https://banner-host.example/banner.json";
 	private UITexture uiTexture;
 	private string bannerUrl = string.Empty;
 	private string iOSLink = string.Empty;

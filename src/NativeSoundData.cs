@@ -38,7 +38,7 @@ public class NativeSoundData {
 		{
 			NativeSoundData.SEData d = new NativeSoundData.SEData();
 			d.fileName = o["file_name"].ToString();
-			d.length = float.Parse( o["file_name"].ToString() );
+			d.length = float.Parse( o["length"].ToString() );
 			// Parsing uses the current culture and throws on text that is not a number.
 			d.volume = float.Parse( o["fade_volume"].ToString() );
 			this.mData.SEDataList.Add( d );

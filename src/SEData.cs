@@ -1,0 +1,4 @@
+
+public enum SEData {
+	MG_PITCHING
+};
