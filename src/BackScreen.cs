@@ -13,13 +13,13 @@ public class BackScreen : MonoBehaviour {
 		// Draws digits right to left from x 230. For 125, 5 lands at 230, 2 at 230-w and 1 at
 		// 230-2w. Zero or a negative number draws nothing.
 		while(0<number){
-			int num = number%10;
+			int digit = number%10;
 			number /= 10;
-			int width = numbers[num].width;
-			int height = numbers[num].height;
+			int width = numbers[digit].width;
+			int height = numbers[digit].height;
 			for(int i=0;i<width;i++){
 				for(int j=0;j<height;j++){
-					texture.SetPixel((230+i)-size*width,13+j,numbers[num].GetPixel(i,j));
+					texture.SetPixel((230+i)-size*width,13+j,numbers[digit].GetPixel(i,j));
 				}
 			}
 			size++;
